@@ -234,6 +234,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase
         private void InitializeComponent()
         {
 			components = new System.ComponentModel.Container();
+            this.AllowDrop = true;
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         }
         #endregion
