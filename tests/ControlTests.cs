@@ -77,32 +77,41 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase.Tests
             return data;
         }
 
-        [Fact]
-        public void ErrorPanelCoversHostedUiUntilHidden()
+        /// <summary>
+        /// Shows, replaces, hides twice and shows again the error panel of a control that hosts a
+        /// TextBox, and returns the label that covered it.
+        /// </summary>
+        private static Label ShowAndHideErrorPanel(Control control, Action<string> show, Action hide)
         {
-            TestControl control = new TestControl();
             TextBox hosted = new TextBox();
             control.Controls.Add(hosted);
             using (Show(control))
             {
-                IMAMUIControl host = control;
-                host.HideErrorPanel();
+                hide();
                 Assert.Single(control.Controls);
 
-                host.ShowErrorPanel("first");
-                host.ShowErrorPanel("second");
+                show("first");
+                show("second");
                 Label label = Assert.IsType<Label>(control.Controls[0]);
                 Assert.Equal(2, control.Controls.Count);
                 Assert.Equal("second", label.Text);
                 Assert.Equal(DockStyle.Fill, label.Dock);
 
-                host.HideErrorPanel();
-                host.HideErrorPanel();
+                hide();
+                hide();
                 Assert.Same(hosted, Assert.Single(control.Controls));
 
-                host.ShowErrorPanel("again");
+                show("again");
                 Assert.Equal(2, control.Controls.Count);
+                return label;
             }
+        }
+
+        [Fact]
+        public void ErrorPanelCoversHostedUiUntilHidden()
+        {
+            IMAMUIControl host = new MAMUIControl();
+            ShowAndHideErrorPanel((Control)host, host.ShowErrorPanel, host.HideErrorPanel);
         }
 
         [Fact]
@@ -123,23 +132,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase.Tests
         [Fact]
         public void AssetDetailsErrorPanelIsCentred()
         {
-            MAMUIAssetDetailsControl control = new MAMUIAssetDetailsControl();
-            TextBox hosted = new TextBox();
-            control.Controls.Add(hosted);
-            using (Show(control))
-            {
-                IMAMUIAssetDetailsControl host = control;
-                host.ShowErrorPanel("first");
-                host.ShowErrorPanel("second");
-                Label label = Assert.IsType<Label>(control.Controls[0]);
-                Assert.Equal(2, control.Controls.Count);
-                Assert.Equal("second", label.Text);
-                Assert.Equal(DockStyle.Fill, label.Dock);
-                Assert.Equal(ContentAlignment.MiddleCenter, label.TextAlign);
-
-                host.HideErrorPanel();
-                Assert.Same(hosted, Assert.Single(control.Controls));
-            }
+            IMAMUIAssetDetailsControl host = new MAMUIAssetDetailsControl();
+            Label label = ShowAndHideErrorPanel((Control)host, host.ShowErrorPanel, host.HideErrorPanel);
+            Assert.Equal(ContentAlignment.MiddleCenter, label.TextAlign);
         }
 
         [Fact]
