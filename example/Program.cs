@@ -167,7 +167,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase.Example
         private void SetActive(MAMUIManagedMenuControl panel)
         {
             m_active = panel;
-            m_status.Text = "Active: " + (panel == null ? "none" : panel == m_panelOne ? "panel one" : "panel two");
+            m_status.Text = "Active: " + NameOf(panel);
         }
 
         private void ShowError()
@@ -224,7 +224,12 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase.Example
 
         private void Print(string name, object sender)
         {
-            Console.WriteLine(name + ": " + (sender == m_panelOne ? "panel one" : "panel two"));
+            Console.WriteLine(name + ": " + NameOf(sender));
+        }
+
+        private string NameOf(object panel)
+        {
+            return panel == null ? "none" : panel == m_panelOne ? "panel one" : "panel two";
         }
 
         [STAThread]

@@ -19,7 +19,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase.Tests
     public class ControlTests
     {
         /// <summary>
-        /// Lets a test reach the error label and the protected drag handlers.
+        /// Lets a test reach the error label.
         /// </summary>
         private class TestControl : MAMUIControl
         {
@@ -29,6 +29,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase.Tests
             }
         }
 
+        /// <summary>
+        /// Lets a test reach the protected drag handlers.
+        /// </summary>
         private class TestDetailsControl : MAMUIAssetDetailsControl
         {
             public DragDropEffects Drag(DataObject data, bool drop)
