@@ -82,8 +82,8 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase
         }
 
         /// <summary>
-        /// The label is removed only while it is still among this control's children. If it was
-        /// removed elsewhere, the reference is kept.
+        /// The label is removed and disposed only while it is still among this control's children.
+        /// If it was removed elsewhere, the reference is kept.
         /// </summary>
         public void HideErrorPanel()
         {
@@ -106,6 +106,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase
             if (bFound)
             {
                 this.Controls.Remove(m_ErrorPanel);
+                m_ErrorPanel.Dispose();
                 m_ErrorPanel = null;
             }
 

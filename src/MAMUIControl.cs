@@ -67,8 +67,8 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase
         }
 
         /// <summary>
-        /// Protected, so subclasses can reach or replace the label. HideErrorPanel only removes it
-        /// while it is still a child of this control.
+        /// Protected, so subclasses can reach or replace the label. HideErrorPanel only removes and
+        /// disposes it while it is still a child of this control.
         /// </summary>
         protected Control m_ErrorPanel;
         /// <summary>
@@ -114,6 +114,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase
             if (bFound)
             {
                 this.Controls.Remove(m_ErrorPanel);
+                m_ErrorPanel.Dispose();
                 m_ErrorPanel = null;
             }
 

@@ -82,7 +82,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase.Tests
 
         /// <summary>
         /// Shows, replaces, hides twice and shows again the error panel of a control that hosts a
-        /// TextBox, and returns the label that covered it.
+        /// TextBox, and returns the label that covered it, disposed when hidden.
         /// </summary>
         private static Label ShowAndHideErrorPanel(Control control, Action<string> show, Action hide)
         {
@@ -103,6 +103,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase.Tests
                 hide();
                 hide();
                 Assert.Same(hosted, Assert.Single(control.Controls));
+                Assert.True(label.IsDisposed);
 
                 show("again");
                 Assert.Equal(2, control.Controls.Count);
