@@ -37,7 +37,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase
         /// <summary>
         /// Gives the set of menus provided by the MUI.
         /// </summary>
-        ToolStripItem[] GetMenuItems(MenuGroups g);
+        ToolStripItem[] GetMenuItems(MenuGroups menuGroups);
 
         /// <summary>
         /// Event raised when the control is deemed active.
